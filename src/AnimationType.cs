@@ -1,0 +1,12 @@
+namespace MMP1_Norrevex {
+	internal enum AnimationType {
+		IdleUp,
+		IdleDown,
+		IdleLeft,
+		IdleRight,
+		RunUp,
+		RunDown,
+		RunLeft,
+		RunRight
+	}
+}
