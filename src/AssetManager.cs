@@ -10,7 +10,7 @@ namespace MMP1_Norrevex {
 		public static Dictionary<string, Font> Fonts = new();
 		public static Dictionary<string, Texture> Textures = new();
 
-		private static readonly string[] TEXTURE_KEYS = { "sampleMap", "player", "guiGhost", "guiPlayer", "guiHealthFiller" };
+		private static readonly string[] TEXTURE_KEYS = { "sampleMap", "player", "guiGhost", "guiPlayer", "guiHealthFiller", "ghost" };
 
 		public static void LoadAssets() {
 			Fonts["defaultFont"] = new Font(Path.Combine(ASSET_PATH, "DejaVuSans.ttf"));

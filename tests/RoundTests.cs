@@ -8,10 +8,7 @@ namespace MMP1_Norrevex.Tests {
 	public class RoundTests {
 		[Fact]
 		public void EnterStartsRoundThatFollowsThePlayer() {
-			Game game = Shared.Game;
-			game.mainMenu.opened = true;
-			Shared.Press(Keyboard.Key.Enter);
-			Shared.Release(Keyboard.Key.Enter);
+			Game game = Shared.StartRound();
 			Assert.True(game.playing);
 
 			Shared.Press(Keyboard.Key.S);

@@ -21,5 +21,15 @@ namespace MMP1_Norrevex.Tests {
 		public static void Press(Keyboard.Key key) => Key("KeyPressed", key);
 
 		public static void Release(Keyboard.Key key) => Key("KeyReleased", key);
+
+		// Back on the main menu, Enter starts a round as a player does; the highscore goes to a file of the test's own.
+		public static Game StartRound(string highscoreFile = null) {
+			Game.highscoreFile = highscoreFile ?? Path.GetTempFileName();
+			Game.gameOver?.opened = false;
+			Game.mainMenu.opened = true;
+			Press(Keyboard.Key.Enter);
+			Release(Keyboard.Key.Enter);
+			return Game;
+		}
 	}
 }

@@ -7,7 +7,7 @@ namespace MMP1_Norrevex.Tests {
 		public void StartLoadsEveryAsset() {
 			_ = Shared.Game;
 			Assert.Equal(new[] { "defaultFont" }, AssetManager.Fonts.Keys);
-			Assert.Equal(new[] { "sampleMap", "player", "guiGhost", "guiPlayer", "guiHealthFiller" }, AssetManager.Textures.Keys);
+			Assert.Equal(new[] { "sampleMap", "player", "guiGhost", "guiPlayer", "guiHealthFiller", "ghost" }, AssetManager.Textures.Keys);
 		}
 
 		[Fact]
