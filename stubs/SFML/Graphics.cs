@@ -87,7 +87,7 @@ namespace SFML.Graphics {
 		}
 		public uint CharacterSize { set => sfText_setCharacterSize(handle, value); }
 		public Color FillColor { set => sfText_setFillColor(handle, value); }
-		public Vector2f Position { get => sfText_getPosition(handle); set => sfText_setPosition(handle, value); }
+		public Vector2f Position { set => sfText_setPosition(handle, value); }
 		public Vector2f Origin { set => sfText_setOrigin(handle, value); }
 
 		public FloatRect GetGlobalBounds() => sfText_getGlobalBounds(handle);
@@ -97,7 +97,6 @@ namespace SFML.Graphics {
 		[DllImport("libcsfml-graphics.so.2.5")] private static extern void sfText_setUnicodeString(IntPtr text, byte[] utf32);
 		[DllImport("libcsfml-graphics.so.2.5")] private static extern void sfText_setCharacterSize(IntPtr text, uint size);
 		[DllImport("libcsfml-graphics.so.2.5")] private static extern void sfText_setFillColor(IntPtr text, Color color);
-		[DllImport("libcsfml-graphics.so.2.5")] private static extern Vector2f sfText_getPosition(IntPtr text);
 		[DllImport("libcsfml-graphics.so.2.5")] private static extern void sfText_setPosition(IntPtr text, Vector2f position);
 		[DllImport("libcsfml-graphics.so.2.5")] private static extern void sfText_setOrigin(IntPtr text, Vector2f origin);
 		[DllImport("libcsfml-graphics.so.2.5")] private static extern FloatRect sfText_getGlobalBounds(IntPtr text);
