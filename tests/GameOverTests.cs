@@ -58,6 +58,7 @@ namespace MMP1_Norrevex.Tests {
 			Assert.Equal(7, FileReader.ReadFile(file));
 			Assert.Equal(7, game.gameOver.highscore);
 			Assert.Equal(7, Shared.StartRound(file).hud.highscore);
+			File.Delete(file);
 		}
 
 		[Fact]
@@ -65,6 +66,7 @@ namespace MMP1_Norrevex.Tests {
 			string file = Path.GetTempFileName();
 			File.WriteAllText(file, "twelve\n");
 			Assert.Equal(0, FileReader.ReadFile(file));
+			File.Delete(file);
 			Assert.Equal(0, FileReader.ReadFile(file + ".missing"));
 		}
 

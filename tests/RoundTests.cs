@@ -26,6 +26,7 @@ namespace MMP1_Norrevex.Tests {
 			File.WriteAllText(file, "{\"width\":2,\"height\":2,\"layers\":[{\"data\":[1,2,3,180]},{\"data\":[0,0,0,2]},{\"data\":[0,180,0,0]},{\"data\":[0,0,4,0]}]}");
 			Map map = new Map();
 			map.LoadMap("sampleMap", file);
+			File.Delete(file);
 
 			Assert.Equal(5, map.maptiles.Count);
 			Assert.Equal(new IntRect(48, 16, 16, 16), map.maptiles[3].maptile.TextureRect);

@@ -24,7 +24,7 @@ namespace MMP1_Norrevex.Tests {
 
 		// Back on the main menu, Enter starts a round as a player does; the highscore goes to a file of the test's own.
 		public static Game StartRound(string highscoreFile = null) {
-			Game.highscoreFile = highscoreFile ?? Path.GetTempFileName();
+			Game.highscoreFile = highscoreFile ?? Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
 			Game.gameOver?.opened = false;
 			Game.mainMenu.opened = true;
 			Press(Keyboard.Key.Enter);
