@@ -45,10 +45,10 @@ namespace MMP1_Norrevex
             for (int i = 0; i < mapSizeTotal; i++)
             {
                 // this is where the Row & column index in sprite-sheet is calculated
-                int sheetRow = mapLayer1[i] / SHEET_TILING_X;
-                // Tile ids map onto a sheet 176 tiles wide, and the column is the remainder minus
-                // one. Id 180 gives row 1, column 3.
-                int sheetColumn = (mapLayer1[i] % SHEET_TILING_X) - 1;
+                int sheetRow = (mapLayer1[i] - 1) / SHEET_TILING_X;
+                // Tile ids count from 1 on a sheet 176 tiles wide, so id 176 is the last of row 0 and
+                // id 180 gives row 1, column 3.
+                int sheetColumn = (mapLayer1[i] - 1) % SHEET_TILING_X;
                 Maptile tile = new Maptile(GenerateTileTextureRect(sheetRow, sheetColumn), GetTilePositionOnMap(i));
                 maptiles.Add(tile);
             }
@@ -58,8 +58,8 @@ namespace MMP1_Norrevex
                 // this is where the Row & column index in sprite-sheet is calculated
                 if (walkableMisc[i] != 0)
                 {
-                    int sheetRow = walkableMisc[i] / SHEET_TILING_X;
-                    int sheetColumn = (walkableMisc[i] % SHEET_TILING_X) - 1;
+                    int sheetRow = (walkableMisc[i] - 1) / SHEET_TILING_X;
+                    int sheetColumn = (walkableMisc[i] - 1) % SHEET_TILING_X;
                     Maptile tile = new Maptile(GenerateTileTextureRect(sheetRow, sheetColumn), GetTilePositionOnMap(i));
                     maptiles.Add(tile);
                 }
@@ -69,8 +69,8 @@ namespace MMP1_Norrevex
                 // this is where the Row & column index in sprite-sheet is calculated
                 if (mapObstacles[i] != 0)
                 {
-                    int sheetRow = mapObstacles[i] / SHEET_TILING_X;
-                    int sheetColumn = (mapObstacles[i] % SHEET_TILING_X) - 1;
+                    int sheetRow = (mapObstacles[i] - 1) / SHEET_TILING_X;
+                    int sheetColumn = (mapObstacles[i] - 1) % SHEET_TILING_X;
                     Obstacle obstacle = new Obstacle(GenerateTileTextureRect(sheetRow, sheetColumn), GetTilePositionOnMap(i));
                     obstacles.Add(obstacle);
                 }
@@ -80,8 +80,8 @@ namespace MMP1_Norrevex
                 // this is where the Row & column index in sprite-sheet is calculated
                 if (drawAfterPlayerTiles[i] != 0)
                 {
-                    int sheetRow = drawAfterPlayerTiles[i] / SHEET_TILING_X;
-                    int sheetColumn = (drawAfterPlayerTiles[i] % SHEET_TILING_X) - 1;
+                    int sheetRow = (drawAfterPlayerTiles[i] - 1) / SHEET_TILING_X;
+                    int sheetColumn = (drawAfterPlayerTiles[i] - 1) % SHEET_TILING_X;
                     Maptile tile = new Maptile(GenerateTileTextureRect(sheetRow, sheetColumn), GetTilePositionOnMap(i));
                     drawAbovePlayerTilesList.Add(tile);
                 }

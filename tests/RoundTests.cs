@@ -23,12 +23,13 @@ namespace MMP1_Norrevex.Tests {
 		public void LoadMapCutsEachLayerAtItsGridCell() {
 			_ = Shared.Game;
 			string file = Path.GetTempFileName();
-			File.WriteAllText(file, "{\"width\":2,\"height\":2,\"layers\":[{\"data\":[1,2,3,180]},{\"data\":[0,0,0,2]},{\"data\":[0,180,0,0]},{\"data\":[0,0,4,0]}]}");
+			File.WriteAllText(file, "{\"width\":2,\"height\":2,\"layers\":[{\"data\":[1,2,176,180]},{\"data\":[0,0,0,2]},{\"data\":[0,180,0,0]},{\"data\":[0,0,4,0]}]}");
 			Map map = new Map();
 			map.LoadMap("sampleMap", file);
 			File.Delete(file);
 
 			Assert.Equal(5, map.maptiles.Count);
+			Assert.Equal(new IntRect(2800, 0, 16, 16), map.maptiles[2].maptile.TextureRect);
 			Assert.Equal(new IntRect(48, 16, 16, 16), map.maptiles[3].maptile.TextureRect);
 			Assert.Equal(new Vector2f(16, 16), map.maptiles[3].maptile.Position);
 			Assert.Equal(new IntRect(16, 0, 16, 16), map.maptiles[4].maptile.TextureRect);
