@@ -38,10 +38,10 @@ namespace MMP1_Norrevex {
 			// Subscribed for the window's lifetime: Space fires returnToMainMenu even when help is
 			// not open, and calling Initialize again adds both the texts and the handler a second
 			// time.
-			window.KeyPressed += CloseCredits;
+			window.KeyPressed += CloseHelp;
 		}
 
-		private void CloseCredits(object sender, KeyEventArgs e) {
+		private void CloseHelp(object sender, KeyEventArgs e) {
 			if (e.Code == Keyboard.Key.Space) {
 				returnToMainMenu?.Invoke();
 			}
@@ -50,13 +50,13 @@ namespace MMP1_Norrevex {
 		public void Draw(RenderWindow window) {
 			// Lines are stacked from 25 px down in 35 px steps. The style is reapplied on every
 			// draw.
-			int tmp = OFFSET_TOP;
+			int lineTop = OFFSET_TOP;
 			foreach (var text in helpTexts) {
 				text.CharacterSize = FONT_SIZE;
-				text.Position = new Vector2f(OFFSET_LEFT, tmp);
+				text.Position = new Vector2f(OFFSET_LEFT, lineTop);
 				text.FillColor = fontFillColor;
 				window.Draw(text);
-				tmp += GAP_BETWEEN;
+				lineTop += GAP_BETWEEN;
 			}
 		}
 	}

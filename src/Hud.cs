@@ -11,7 +11,7 @@ namespace MMP1_Norrevex {
 	internal class Hud : GameObject {
 		private uint baseCharSize = 16;
 
-		private List<Sprite> hudElemetsTextures = new List<Sprite>();
+		private List<Sprite> hudElementSprites = new List<Sprite>();
 		private List<Text> hudTexts = new List<Text>();
 
 		private FloatRect HudRect;
@@ -77,10 +77,10 @@ namespace MMP1_Norrevex {
 			playerHealthTracker.Scale = new Vector2f(trackerScale, trackerScale);
 			playerHealthTrackerFiller.Scale = new Vector2f(trackerScale, trackerScale);
 
-			hudElemetsTextures.Add(ghostHealthTrackerFiller);
-			hudElemetsTextures.Add(ghostHealthTracker);
-			hudElemetsTextures.Add(playerHealthTrackerFiller);
-			hudElemetsTextures.Add(playerHealthTracker);
+			hudElementSprites.Add(ghostHealthTrackerFiller);
+			hudElementSprites.Add(ghostHealthTracker);
+			hudElementSprites.Add(playerHealthTrackerFiller);
+			hudElementSprites.Add(playerHealthTracker);
 		}
 
 		public override void Update(float deltaTime) {
@@ -120,7 +120,7 @@ namespace MMP1_Norrevex {
 
 		public override void Draw(RenderWindow window) {
 			// Fillers were added before their frames, so each frame is drawn over its filler.
-			foreach (var element in hudElemetsTextures) {
+			foreach (var element in hudElementSprites) {
 				window.Draw(element);
 			}
 

@@ -43,13 +43,13 @@ namespace MMP1_Norrevex {
 		}
 
 		public void Draw(RenderWindow window) {
-			int tmp = OFFSET_TOP;
+			int lineTop = OFFSET_TOP;
 			foreach (var text in menuTexts) {
 				text.CharacterSize = FONT_SIZE;
-				text.Position = new Vector2f(OFFSET_LEFT, tmp);
+				text.Position = new Vector2f(OFFSET_LEFT, lineTop);
 				text.FillColor = fontFillColor;
 				window.Draw(text);
-				tmp += GAP_BETWEEN;
+				lineTop += GAP_BETWEEN;
 			}
 		}
 	}

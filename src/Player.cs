@@ -32,7 +32,7 @@ namespace MMP1_Norrevex {
 
 		public Vector2f currDirection { get; private set; } = new Vector2f(0, 0);
 		public Vector2f lookDirection { get; private set; } = new Vector2f(0, 1);
-		private Vector2f tmpMoveDir = new Vector2f(0, 0);
+		private Vector2f lastMoveDirection = new Vector2f(0, 0);
 
 		public Sprite player { get; private set; }
 		public IntRect CollisionRect { get; private set; }
@@ -177,45 +177,45 @@ namespace MMP1_Norrevex {
 			if (InputManager.Instance.GetKeyPressed(Keyboard.Key.W)) {
 				currentAnimation = AnimationType.RunUp;
 				currDirection = new Vector2f(0, 1) * -1;
-				tmpMoveDir = currDirection;
+				lastMoveDirection = currDirection;
 			}
 			if (InputManager.Instance.GetKeyPressed(Keyboard.Key.A)) {
 				currentAnimation = AnimationType.RunLeft;
 				currDirection = new Vector2f(1, 0) * -1;
-				tmpMoveDir = currDirection;
+				lastMoveDirection = currDirection;
 			}
 			if (InputManager.Instance.GetKeyPressed(Keyboard.Key.S)) {
 				currentAnimation = AnimationType.RunDown;
 				currDirection = new Vector2f(0, 1);
-				tmpMoveDir = currDirection;
+				lastMoveDirection = currDirection;
 			}
 			if (InputManager.Instance.GetKeyPressed(Keyboard.Key.D)) {
 				currentAnimation = AnimationType.RunRight;
 				currDirection = new Vector2f(1, 0);
-				tmpMoveDir = currDirection;
+				lastMoveDirection = currDirection;
 			}
 
 			if (InputManager.Instance.GetKeyPressed(Keyboard.Key.W) && InputManager.Instance.GetKeyPressed(Keyboard.Key.A)) {
 				currentAnimation = AnimationType.RunLeft;
 				// Diagonals are normalized so the diagonal speed equals the straight speed.
 				currDirection = Utils.Normalize(new Vector2f(-1, -1));
-				tmpMoveDir = currDirection;
+				lastMoveDirection = currDirection;
 			}
 			if (InputManager.Instance.GetKeyPressed(Keyboard.Key.W) && InputManager.Instance.GetKeyPressed(Keyboard.Key.D)) {
 				currentAnimation = AnimationType.RunRight;
 				currDirection = Utils.Normalize(new Vector2f(1, -1));
-				tmpMoveDir = currDirection;
+				lastMoveDirection = currDirection;
 			}
 
 			if (InputManager.Instance.GetKeyPressed(Keyboard.Key.S) && InputManager.Instance.GetKeyPressed(Keyboard.Key.A)) {
 				currentAnimation = AnimationType.RunLeft;
 				currDirection = Utils.Normalize(new Vector2f(-1, 1));
-				tmpMoveDir = currDirection;
+				lastMoveDirection = currDirection;
 			}
 			if (InputManager.Instance.GetKeyPressed(Keyboard.Key.S) && InputManager.Instance.GetKeyPressed(Keyboard.Key.D)) {
 				currentAnimation = AnimationType.RunRight;
 				currDirection = Utils.Normalize(new Vector2f(1, 1));
-				tmpMoveDir = currDirection;
+				lastMoveDirection = currDirection;
 			}
 
 			// Check for borders
@@ -234,7 +234,7 @@ namespace MMP1_Norrevex {
 
 			player.Position += currDirection * MOVE_SPEED * deltaTime;
 
-			lookDirection = tmpMoveDir;
+			lookDirection = lastMoveDirection;
 		}
 
 		private void DoSpriteAnimation() {
@@ -247,53 +247,53 @@ namespace MMP1_Norrevex {
 			int singlePixelShiftX = 16; // start position column of single sprite segment in sheet
 			int singlePixelShiftY = 32;
 
-			int run = 1;
-			int idle = 2;
+			int idle = 1;
+			int run = 2;
 
 			// index of first frame of animation strip in sheet
 			int[] baseSpritePos = { 0, 6, 12, 18 };
 
-			// In the sheet, row 1 holds the idle strips and row 2 the run strips, despite the
-			// local variable names. Each direction is a 6-frame strip.
+			// In the sheet, row 1 holds the idle strips and row 2 the run strips. Each direction is
+			// a 6-frame strip.
 			switch (currentAnimation) {
 				case AnimationType.IdleDown:
 					xVal = singlePixelShiftX * baseSpritePos[3];
-					yVal = singlePixelShiftY * run;
+					yVal = singlePixelShiftY * idle;
 					break;
 
 				case AnimationType.IdleLeft:
 					xVal = singlePixelShiftX * baseSpritePos[2];
-					yVal = singlePixelShiftY * run;
+					yVal = singlePixelShiftY * idle;
 					break;
 
 				case AnimationType.IdleUp:
 					xVal = singlePixelShiftX * baseSpritePos[1];
-					yVal = singlePixelShiftY * run;
+					yVal = singlePixelShiftY * idle;
 					break;
 
 				case AnimationType.IdleRight:
 					xVal = singlePixelShiftX * baseSpritePos[0];
-					yVal = singlePixelShiftY * run;
+					yVal = singlePixelShiftY * idle;
 					break;
 
 				case AnimationType.RunDown:
 					xVal = singlePixelShiftX * baseSpritePos[3];
-					yVal = singlePixelShiftY * idle;
+					yVal = singlePixelShiftY * run;
 					break;
 
 				case AnimationType.RunLeft:
 					xVal = singlePixelShiftX * baseSpritePos[2];
-					yVal = singlePixelShiftY * idle;
+					yVal = singlePixelShiftY * run;
 					break;
 
 				case AnimationType.RunUp:
 					xVal = singlePixelShiftX * baseSpritePos[1];
-					yVal = singlePixelShiftY * idle;
+					yVal = singlePixelShiftY * run;
 					break;
 
 				case AnimationType.RunRight:
 					xVal = singlePixelShiftX * baseSpritePos[0];
-					yVal = singlePixelShiftY * idle;
+					yVal = singlePixelShiftY * run;
 					break;
 			}
 
