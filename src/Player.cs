@@ -225,11 +225,11 @@ namespace MMP1_Norrevex {
 			if (!(player.Position.X - player.Origin.X > 0)) {
 				player.Position = new Vector2f(player.Origin.X, player.Position.Y);
 			}
-			if (!(player.Position.Y + player.Origin.Y < Map.Instance.mapSizeY * 16)) {
-				player.Position = new Vector2f(player.Position.X, (Map.Instance.mapSizeY * 16) - player.Origin.Y);
+			if (!(player.Position.Y + player.Origin.Y < Map.Instance.mapSizeY * Map.TILESIZE)) {
+				player.Position = new Vector2f(player.Position.X, (Map.Instance.mapSizeY * Map.TILESIZE) - player.Origin.Y);
 			}
-			if (!(player.Position.X + player.Origin.X < Map.Instance.mapSizeX * 16)) {
-				player.Position = new Vector2f((Map.Instance.mapSizeX * 16) - player.Origin.X, player.Position.Y);
+			if (!(player.Position.X + player.Origin.X < Map.Instance.mapSizeX * Map.TILESIZE)) {
+				player.Position = new Vector2f((Map.Instance.mapSizeX * Map.TILESIZE) - player.Origin.X, player.Position.Y);
 			}
 
 			player.Position += currDirection * MOVE_SPEED * deltaTime;
