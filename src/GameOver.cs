@@ -41,7 +41,7 @@ namespace MMP1_Norrevex {
 			scoreText = new Text($"Reached Score: {score}", AssetManager.Fonts["defaultFont"]);
 			highscoreText = new Text($"Highscore: {highscore}", AssetManager.Fonts["defaultFont"]);
 			thankYouText = new Text("Thank you for playing 'A Spirit's Demise'! :)", AssetManager.Fonts["defaultFont"]);
-			playAgainText = new Text($"To play again, press SPACE", AssetManager.Fonts["defaultFont"]);
+			playAgainText = new Text("To play again, press SPACE", AssetManager.Fonts["defaultFont"]);
 			closeGameText = new Text("To close the game, press ESC", AssetManager.Fonts["defaultFont"]);
 			
 			textElements.Add(title);

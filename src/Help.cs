@@ -21,19 +21,12 @@ namespace MMP1_Norrevex {
 		public bool opened { get; set; } = false;
 
 		public void Initialize(Window window) {
-			Text t1 = new Text($"Escape the spirit by tracking it by your heart beats!", AssetManager.Fonts["defaultFont"]);
-			Text t2 = new Text($"The spirit is about to die! Survive for three minutes!", AssetManager.Fonts["defaultFont"]);
-			Text t3 = new Text($"Don't let yourself be hit. The spirit benefits from your pain!", AssetManager.Fonts["defaultFont"]);
-			Text t4 = new Text($"Track the spirits health by its blue health bar.", AssetManager.Fonts["defaultFont"]);
-			Text t5 = new Text($"Track your own health by looking at the red health bar.", AssetManager.Fonts["defaultFont"]);
-			Text t6 = new Text($"Press Space to close Help", AssetManager.Fonts["defaultFont"]);
-
-			helpTexts.Add(t1);
-			helpTexts.Add(t2);
-			helpTexts.Add(t3);
-			helpTexts.Add(t4);
-			helpTexts.Add(t5);
-			helpTexts.Add(t6);
+			helpTexts.Add(new Text("Escape the spirit by tracking it by your heart beats!", AssetManager.Fonts["defaultFont"]));
+			helpTexts.Add(new Text("The spirit is about to die! Survive for three minutes!", AssetManager.Fonts["defaultFont"]));
+			helpTexts.Add(new Text("Don't let yourself be hit. The spirit benefits from your pain!", AssetManager.Fonts["defaultFont"]));
+			helpTexts.Add(new Text("Track the spirits health by its blue health bar.", AssetManager.Fonts["defaultFont"]));
+			helpTexts.Add(new Text("Track your own health by looking at the red health bar.", AssetManager.Fonts["defaultFont"]));
+			helpTexts.Add(new Text("Press Space to close Help", AssetManager.Fonts["defaultFont"]));
 
 			// Subscribed for the window's lifetime: Space fires returnToMainMenu even when help is
 			// not open, and calling Initialize again adds both the texts and the handler a second
